@@ -307,7 +307,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             foreach (var mb in Scripts())
                 if (mb.live && !mb.started) { mb.started = true; Call(mb, "Start"); }
-            foreach (var mb in Scripts()) if (mb.live) Call(mb, "Update");
+            foreach (var mb in Scripts()) if (mb.live && mb.started) Call(mb, "Update");
             foreach (var t in timers.Where(t => t.due <= Time.time).OrderBy(t => t.due).ToList())
             {
                 if (!timers.Contains(t)) continue;
@@ -315,7 +315,7 @@ namespace UnityEngine
                 if (t.owner is { destroyed: true }) timers.Remove(t);
                 else t.act();
             }
-            foreach (var mb in Scripts()) if (mb.live) Call(mb, "LateUpdate");
+            foreach (var mb in Scripts()) if (mb.live && mb.started) Call(mb, "LateUpdate");
             // The animator's state machine takes up the triggers set during the frame.
             foreach (var a in objects.SelectMany(g => g.components.OfType<Animator>())) a.triggers.Clear();
         }
