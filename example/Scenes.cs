@@ -47,7 +47,7 @@ public static class Scenes
         public dragon_animationControl control;
     }
 
-    /// <summary>A rider's model: bodies, and three hairs and faces of each sex, switched off.</summary>
+    /// <summary>A rider's model: bodies, and three hairs and faces of each sex.</summary>
     public class Rider
     {
         public GameObject male, female, maleBody, femaleBody;
@@ -90,18 +90,20 @@ public static class Scenes
         return g;
     }
 
-    static GameObject[] Pieces(string kind, GameObject parent) =>
-        Enumerable.Range(0, 3).Select(i => Skinned(kind + " " + i, parent, false)).ToArray();
+    static GameObject[] Pieces(string kind, GameObject parent, bool firstShown) =>
+        Enumerable.Range(0, 3).Select(i => Skinned(kind + " " + i, parent, firstShown && i == 0)).ToArray();
 
-    static Rider BuildRider(GameObject parent)
+    /// <summary>The editor's model shows no piece until the editor starts; the one on the dragon shows
+    /// its first hair and face.</summary>
+    static Rider BuildRider(GameObject parent, bool firstShown)
     {
         var r = new Rider { male = Obj("Male", parent), female = Obj("Female", parent) };
         r.maleBody = Skinned("Male body", r.male);
         r.femaleBody = Skinned("Female body", r.female);
-        r.hairsMale = Pieces("male hair", r.male);
-        r.faceMale = Pieces("male face", r.male);
-        r.hairsFemale = Pieces("female hair", r.female);
-        r.faceFemale = Pieces("female face", r.female);
+        r.hairsMale = Pieces("male hair", r.male, firstShown);
+        r.faceMale = Pieces("male face", r.male, firstShown);
+        r.hairsFemale = Pieces("female hair", r.female, firstShown);
+        r.faceFemale = Pieces("female face", r.female, firstShown);
         return r;
     }
 
@@ -122,7 +124,7 @@ public static class Scenes
         m.mission2 = BuildMission(m.choser1, 2);
 
         m.editor = Obj("Rider editor", active: false);
-        m.model = BuildRider(m.editor);
+        m.model = BuildRider(m.editor, false);
         m.rider = m.editor.AddComponent<PickDragonRiderScript>();
         m.rider.menu = m.menu;
         m.rider.camera = m.camera;
@@ -178,7 +180,7 @@ public static class Scenes
         l.mouth.AddComponent<Collider>().enabled = false;
         l.longFire = Obj("Long fire", l.mouth, "FireLong");
         var rider = Obj("Rider", l.dragon);
-        l.model = BuildRider(rider);
+        l.model = BuildRider(rider, true);
         var init = rider.AddComponent<InitializingChar>();
         init.maleBody = l.model.maleBody;
         init.femaleBody = l.model.femaleBody;
