@@ -83,7 +83,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
 
         /// <summary>Pushes the body away from the explosion's centre, lowered by upwardsModifier so
         /// that it lifts too, with a force that falls off to nothing at the radius (one physics step).</summary>
@@ -92,7 +91,7 @@ namespace UnityEngine
             float distance = Vector3.Distance(transform.position, explosionPosition);
             if (distance > explosionRadius) return;
             Vector3 from = explosionPosition - Vector3.up * upwardsModifier;
-            velocity = velocity + (transform.position - from).normalized * (explosionForce * (1 - distance / explosionRadius) * 0.02f / mass);
+            velocity = velocity + (transform.position - from).normalized * (explosionForce * (1 - distance / explosionRadius) * 0.02f);
         }
     }
 

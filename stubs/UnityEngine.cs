@@ -18,8 +18,6 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => Gone(a) ? Gone(b) : !Gone(b) && ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !Gone(o);
-        public override bool Equals(object o) => o is Object u && this == u;
-        public override int GetHashCode() => base.GetHashCode();
 
         public static void Destroy(Object o, float t = 0)
         {
@@ -164,7 +162,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 
         internal void Remove()

@@ -176,6 +176,8 @@ public class LevelTests : SceneTest
     public void MinionLosesHealthAndDiesOnce()
     {
         var l = Level();
+        l.minion.gameObject.SendMessage("OnCollisionEnter", new Collision(l.barrel.gameObject));
+        Assert.Equal(100, l.minion.health);
         l.minion.gameObject.SendMessage("OnCollisionEnter", new Collision(Shot(l)));
         Assert.Equal(30, l.minion.health);
         Assert.Equal(0.3f, l.minion.hps.sliderValue, 4);
