@@ -169,10 +169,11 @@ namespace UnityEngine.AI
 
         void Update()
         {
+            if (!walking) return;
             Vector3 way = target - transform.position;
-            velocity = walking && way.magnitude > speed * Time.deltaTime ? way.normalized * speed : Vector3.zero;
-            transform.position = walking && velocity.magnitude == 0 ? target : transform.position + velocity * Time.deltaTime;
-            walking = velocity.magnitude > 0;
+            walking = way.magnitude > speed * Time.deltaTime;
+            velocity = walking ? way.normalized * speed : Vector3.zero;
+            transform.position = walking ? transform.position + velocity * Time.deltaTime : target;
         }
     }
 }
