@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -85,22 +86,35 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void OnlyARealChangeOfSexResetsTheChoices()
+    public void OnlyARealChangeOfSexResetsTheChoicesAndShowsTheNewSexsFirstPieces()
     {
+        PlayerPrefs.SetString("sex", "male");
+        PlayerPrefs.SetInt("head", 1);
+        PlayerPrefs.SetInt("face", 2);
+        GameScript.character = GameScript.LoadCharacter();
         var m = Editor();
         m.rider.OnNextHead();
         m.rider.OnNextHairColor();
-        m.rider.SetFemale();
-        Assert.Equal((1, 1), (GameScript.character.Hair, GameScript.character.HairColor));
-
         m.rider.SetMale();
-        Assert.Equal("male", GameScript.character.Sex);
+        Assert.Equal((2, 1), (GameScript.character.Hair, GameScript.character.HairColor));
+
+        m.rider.SetFemale();
+        Assert.Equal("female", GameScript.character.Sex);
         Assert.Equal((0, 0), (GameScript.character.Hair, GameScript.character.HairColor));
-        Assert.True(m.model.male.activeSelf);
-        Assert.False(m.model.female.activeSelf || m.model.hairsFemale[1].activeSelf);
+        Assert.True(m.model.female.activeSelf && !m.model.male.activeSelf);
+        Assert.Equal(new[] { 0 }, Shown(m.model.hairsFemale));
+        Assert.Equal(new[] { 0 }, Shown(m.model.faceFemale));
+        m.rider.OnNextHead();
+        m.rider.OnNextFace();
+        m.rider.SetMale();
+        Assert.Equal(new[] { 0 }, Shown(m.model.hairsMale));
+        Assert.Equal(new[] { 0 }, Shown(m.model.faceMale));
         m.rider.Done();
         Assert.Equal(0, PlayerPrefs.GetInt("hairColor"));
     }
+
+    static int[] Shown(GameObject[] pieces) =>
+        Enumerable.Range(0, pieces.Length).Where(i => pieces[i].activeSelf).ToArray();
 
     [Fact]
     public void MissionChooserTurnsPagesAndHandsTheMenuBack()

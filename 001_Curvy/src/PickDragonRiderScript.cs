@@ -34,10 +34,10 @@ public class PickDragonRiderScript : MonoBehaviour {
             hairsMale[counters[0]].SetActive(true);
             counters[1] = GameScript.character.Face;
             faceMale[counters[1]].SetActive(true);
-            // The female pieces at the same indices are switched on too, so later code that
-            // switches off the other sex's pieces finds them active.
-            hairsFemale[counters[0]].SetActive(true);
-            faceFemale[counters[1]].SetActive(true);
+            // Index 0 of the female pieces is switched on too, as the female branch does for the
+            // male pieces, so no female piece at the saved indices shows after a change of sex.
+            hairsFemale[0].SetActive(true);
+            faceFemale[0].SetActive(true);
             counters[2] = GameScript.character.SkinColor;
             maleBody.GetComponent<SkinnedMeshRenderer>().material = skinColorMale[counters[2]];
             faceMale[counters[1]].GetComponentInChildren<SkinnedMeshRenderer>().material = skinColorMale[counters[2]];
@@ -92,8 +92,8 @@ public class PickDragonRiderScript : MonoBehaviour {
             hairsFemale[GameScript.character.Hair].SetActive(false);
             faceFemale[GameScript.character.Face].SetActive(false);
             NullIt(); 
-            hairsFemale[GameScript.character.Hair].SetActive(true);
-            faceFemale[GameScript.character.Face].SetActive(true);
+            hairsMale[GameScript.character.Hair].SetActive(true);
+            faceMale[GameScript.character.Face].SetActive(true);
             // Sex is updated last, because the lines above index the female arrays with the old
             // Hair and Face values.
             GameScript.character.Sex = "male";
@@ -113,8 +113,8 @@ public class PickDragonRiderScript : MonoBehaviour {
             hairsMale[GameScript.character.Hair].SetActive(false);
             faceMale[GameScript.character.Face].SetActive(false);
             NullIt();
-            hairsMale[GameScript.character.Hair].SetActive(true);
-            faceMale[GameScript.character.Face].SetActive(true);
+            hairsFemale[GameScript.character.Hair].SetActive(true);
+            faceFemale[GameScript.character.Face].SetActive(true);
             GameScript.character.Sex = "female";
 
         }
