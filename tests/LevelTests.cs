@@ -142,6 +142,8 @@ public class LevelTests : SceneTest
         other.tree.gameObject.SendMessage("OnCollisionEnter", new Collision(other.barrel.gameObject));
         Assert.Equal(0, other.game.destroyedTrees);
         Assert.False(other.tree.fire.activeSelf);
+        other.tree.gameObject.SendMessage("OnTriggerEnter", Fire(other));
+        Assert.Equal(1, other.game.destroyedTrees);
     }
 
     [Fact]
@@ -164,6 +166,8 @@ public class LevelTests : SceneTest
     public void AnimalDiesAndBurns()
     {
         var l = Level();
+        l.animal.gameObject.SendMessage("OnTriggerEnter", l.barrel.GetComponent<Collider>());
+        Assert.False(l.animal.fire.activeSelf);
         l.animal.gameObject.SendMessage("OnTriggerEnter", Shot(l).GetComponent<Collider>());
         Assert.True(l.animal.GetComponent<Animation>().IsPlaying("die"));
         Assert.False(l.animal.GetComponent<FollowSpline>().enabled);

@@ -14,7 +14,7 @@ public class TreeScript : MonoBehaviour
     GameObject gameEngine;
 
     /// <summary>
-    /// Set on the first contact, so no later contact can call Coll's body again.
+    /// Set on the first fire or projectile contact, so the tree burns only once.
     /// </summary>
     bool dead = false;
     // Use this for initialization
@@ -38,9 +38,9 @@ public class TreeScript : MonoBehaviour
     {
         if(!dead)
         {
-            dead = true;
             if (name.tag == "Fire" || name.tag == "Projectile")
             {
+                dead = true;
                 // Reported to MainGame once per tree, because dead is already true.
                 gameEngine.GetComponent<MainGame>().TreeDestroying();
                 StartCoroutine(Wait());

@@ -4,7 +4,7 @@ using UnityEngine;
 using FluffyUnderware.Curvy;
 
 /// <summary>
-/// An animal that dies and burns on its first trigger contact.
+/// An animal that dies and burns on its first trigger contact with fire or a projectile.
 /// </summary>
 public class zvirata : MonoBehaviour
 {
@@ -22,9 +22,9 @@ public class zvirata : MonoBehaviour
     {
         if(!dead)
         {
-            dead = true;
             if (other.tag == "Projectile" || other.tag == "Fire")
             {
+                dead = true;
                 GetComponent<Animation>().Play("die");
                 GetComponent<AudioSource>().Play();
 
