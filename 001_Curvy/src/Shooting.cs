@@ -18,8 +18,8 @@ public class Shooting : MonoBehaviour
         projectile = GameScript.dragon.GetComponent<Dragon>().projectile;
         fire = GameObject.FindGameObjectWithTag("FireLong");
         fire.SetActive(false);
-        // The animator is fetched one second later, so Shoot or LongFire called before then finds
-        // anim null.
+        // The animator is fetched one second later; Shoot or LongFire called before then fetch it
+        // themselves.
         Invoke("nastavitObj",1);
     }
 
@@ -32,6 +32,7 @@ public class Shooting : MonoBehaviour
     {
         // No fireball while the hit animation plays, and canShoot enforces the one-second gap set
         // by Wait.
+        if (anim == null) nastavitObj();
         if (!anim.GetCurrentAnimatorStateInfo(0).IsName("FlyHit") && canShoot)
         {
             if (spawnPosition == null)
@@ -61,7 +62,7 @@ public class Shooting : MonoBehaviour
 
     public void LongFire()
     {
-
+        if (anim == null) nastavitObj();
         if (!anim.GetCurrentAnimatorStateInfo(0).IsName("FlyHit"))
         {
             source2.Play();
