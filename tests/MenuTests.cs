@@ -107,6 +107,8 @@ public class MenuTests : SceneTest
         m.rider.OnNextHead();
         m.rider.OnNextFace();
         m.rider.SetMale();
+        Assert.True(m.model.male.activeSelf && !m.model.female.activeSelf);
+        Assert.Empty(Shown(m.model.hairsFemale));
         Assert.Equal(new[] { 0 }, Shown(m.model.hairsMale));
         Assert.Equal(new[] { 0 }, Shown(m.model.faceMale));
         m.rider.Done();
