@@ -23,7 +23,7 @@ public class dragon_animationControl : MonoBehaviour
 	/// </summary>
 	public virtual void Start ()
 	{
-		animControl = (Animator)target.GetComponent(typeof(Animator));
+		animControl = target.GetComponent<Animator>();
 	}
 
 	public virtual void Update ()
@@ -43,13 +43,13 @@ public class dragon_animationControl : MonoBehaviour
 	/// </summary>
 	public virtual void SwitchToFlying()
 	{
-		{((dragonHeight)target.GetComponent(typeof(dragonHeight))).StartFlying();}
+		target.GetComponent<dragonHeight>().StartFlying();
 		animControl.SetTrigger("flyIdle");
 	}
 
 	public virtual void SwitchToGround()
 	{
-		{((dragonHeight)target.GetComponent(typeof(dragonHeight))).StartGround();}
+		target.GetComponent<dragonHeight>().StartGround();
 		animControl.SetTrigger("idle");
 	}
 

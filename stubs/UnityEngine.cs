@@ -127,7 +127,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         // The object itself or below it, switched off or not.
         public T GetComponentInChildren<T>() => Subtree().SelectMany(g => g.components.OfType<T>()).FirstOrDefault();
 
