@@ -75,7 +75,7 @@ public class minion : MonoBehaviour
                     health -= GameScript.dragon.GetComponent<Dragon>().damage;
 
                 if(hps!=null)
-                hps.sliderValue = (float)health/ (float)maxHp;
+                hps.sliderValue = (float)health / maxHp;
 
                 // Death comes at 0 or below; the dead flag lets MainGame count it only once.
                 if (health < 1 && !dead)

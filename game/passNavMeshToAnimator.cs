@@ -17,7 +17,7 @@ public class passNavMeshToAnimator : MonoBehaviour // Used for passing navmesh v
 	{
 		// Distance from zero is the agent's speed: velocity (3,0,4) gives 5, plus moveOffset 1
 		// makes 6.
-		charAnimator.SetFloat("locomotion", Vector3.Distance(navMeshAgent.velocity, new Vector3(0f,0f,0f)) + moveOffset);
+		charAnimator.SetFloat("locomotion", Vector3.Distance(navMeshAgent.velocity, Vector3.zero) + moveOffset);
 	}
 
 	public virtual void SetNavMeshDestination(Transform newTransform)
