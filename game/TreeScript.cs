@@ -34,11 +34,11 @@ public class TreeScript : MonoBehaviour
         Coll(other.gameObject);
     }
 
-    private void Coll(GameObject name)
+    private void Coll(GameObject other)
     {
         if(!dead)
         {
-            if (name.tag == "Fire" || name.tag == "Projectile")
+            if (other.tag == "Fire" || other.tag == "Projectile")
             {
                 dead = true;
                 // Reported to MainGame once per tree, because dead is already true.

@@ -63,13 +63,13 @@ public class minion : MonoBehaviour
         }
     }
 
-    private void Coll(GameObject name)
+    private void Coll(GameObject other)
     {
         if(!dead)
         {
-            if (name.tag == "Projectile" || name.tag == "Fire")
+            if (other.tag == "Projectile" || other.tag == "Fire")
             {
-                if (name.tag == "Fire")
+                if (other.tag == "Fire")
                     health -= GameScript.dragon.GetComponent<Dragon>().damage / 2;
                 else
                     health -= GameScript.dragon.GetComponent<Dragon>().damage;

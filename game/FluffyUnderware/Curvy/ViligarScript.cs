@@ -40,9 +40,9 @@ namespace FluffyUnderware.Curvy
             }
         }
         
-        private void Coll(GameObject name)
+        private void Coll(GameObject other)
         {
-            if (name.tag == "Projectile" || name.tag == "Fire")
+            if (other.tag == "Projectile" || other.tag == "Fire")
             {
                 GetComponent<AudioSource>().Play();
                 gameEngine.VilligerDestroying();
