@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class lookTargetY : MonoBehaviour {
-    Transform dragon;
+    Transform dragonCamera;
     // Use this for initialization
     void Start () {
 
         // GameScript.dragon must be set before this Start runs, or this line throws.
-        dragon = GameScript.dragon.GetComponent<Dragon>().camera.transform;
+        dragonCamera = GameScript.dragon.GetComponent<Dragon>().camera.transform;
                 
 		
 	}
@@ -17,7 +17,7 @@ public class lookTargetY : MonoBehaviour {
       
 
             // Runs in LateUpdate so it aims after this frame's Update movement.
-            transform.LookAt(dragon);
+            transform.LookAt(dragonCamera);
         
        
 		
